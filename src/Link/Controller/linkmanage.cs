@@ -6,7 +6,7 @@ using RallaTia.Model;
 
 namespace RallaTia.Controller
 {
-    public class linkmanage : FangPage.WMS.AdminController
+    public class linkmanage : AdminController
     {
         /// <summary>
         /// 链接列表
@@ -37,7 +37,7 @@ namespace RallaTia.Controller
                 Response.Redirect("linkmanage.aspx?sortid=" + sortid);
             }
             sortinfo = SortBll.GetSortInfo(sortid);
-            string sorts = FangPage.WMS.SortBll.GetChildSorts(sortinfo);
+            string sorts = SortBll.GetChildSorts(sortinfo);
             SqlParam p1 = DbHelper.MakeAndWhere("sortid", WhereType.In, sorts);
             linklist = DbHelper.ExecuteList<LinkInfo>(pager, p1);
         }
