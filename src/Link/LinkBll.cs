@@ -14,8 +14,7 @@ namespace RallaTia
         /// </summary>
         public static List<LinkInfo> GetLinkList(int sortid)
         {
-            SqlParam p1 = DbHelper.MakeAndWhere("sortid", sortid);
-            return DbHelper.ExecuteList<LinkInfo>(p1);
+            return DbHelper.ExecuteList<LinkInfo>(DbHelper.MakeAndWhere("sortid", sortid));
         }
     }
 }

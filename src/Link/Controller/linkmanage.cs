@@ -38,8 +38,7 @@ namespace RallaTia.Controller
             }
             sortinfo = SortBll.GetSortInfo(sortid);
             string sorts = SortBll.GetChildSorts(sortinfo);
-            SqlParam p1 = DbHelper.MakeAndWhere("sortid", WhereType.In, sorts);
-            linklist = DbHelper.ExecuteList<LinkInfo>(pager, p1);
+            linklist = DbHelper.ExecuteList<LinkInfo>(pager, DbHelper.MakeAndWhere("sortid", WhereType.In, sorts));
         }
     }
 }
